@@ -385,15 +385,13 @@ public class game_gui : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Both lookups return only active objects, so these rely on the tagged particle objects still
-    /// being active.
+    /// Uses the particle objects that Start has just looked up and hidden, since a lookup by tag
+    /// returns only active objects and would no longer find them.
     /// </summary>
     public void P_delay()
     {
-        Particle = GameObject.FindGameObjectWithTag("Rain");
         Particle.SetActive(true);
 
-        Snow_Particle = GameObject.FindGameObjectWithTag("SnowFalling");
         Snow_Particle.SetActive(false);
     }
     public void Snow()

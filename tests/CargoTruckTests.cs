@@ -164,4 +164,15 @@ public class CargoTruckTests
         Assert.Equal(1, Count(output, "fail"));
         Assert.Equal(1, Count(output, "AdsManager.ShowInterstitial"));
     }
+
+    [Theory]
+    [InlineData(8)]
+    [InlineData(10)]
+    public void RainStartsHalfASecondIntoLevelsEightAndTen(int n)
+    {
+        Level(n);
+        Assert.DoesNotContain("Exception", Run("wait 0.5"));
+        Assert.True(Active("Rain"));
+        Assert.False(Active("SnowFalling"));
+    }
 }
