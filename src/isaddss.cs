@@ -6,7 +6,7 @@ public class isaddss : MonoBehaviour {
 	void Start () {
 		// Clears the flag on every scene start so that an earlier session's value cannot carry
 		// over.
-		PlayerPrefs.SetInt ("ISADD", 0);
+		PlayerPrefs.SetInt ("ISAdd", 0);
 		PlayerPrefs.Save ();
 	}
 	

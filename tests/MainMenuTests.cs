@@ -87,4 +87,13 @@ public class MainMenuTests
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.eid.animal.transport.truck", Run("click rate"));
         Assert.Contains("ShareURL \" Eid Animal Transport Truck 3D:New Free 2017\" https://play.google.com/store/apps/details?id=com.example.eid.animal.transport.truck", Run("click Share"));
     }
+
+    [Fact]
+    public void AnEarlierAdsFlagIsClearedAndOneSetInPlayIsCalled()
+    {
+        Start(("ISAdd", 1));
+        Assert.DoesNotContain("ADS CALL", Run("wait 0.1"));
+        PlayerPrefs.SetInt("ISAdd", 1);
+        Assert.Contains("ADS CALL", Run("wait 0.02"));
+    }
 }
