@@ -33,9 +33,10 @@ public static class Program
     public static void Command(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        var argument = words.Length > 1 ? words[1] : "";
         if (words.Length == 0)
             return;
+        var argument = words.Length > 1 ? words[1] : "";
+        var play = PlayerLoop.scene == "Cargo_Truck" ? Scenes.Play(words[0]) : null;
         if (words[0] == "click")
             PlayerLoop.Frame(() => Click(argument));
         else if (words[0] == "key" && Enum.TryParse(argument, out KeyCode key))
@@ -43,8 +44,8 @@ public static class Program
         else if (words[0] == "wait" && double.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
             for (var frames = (int)Math.Round(seconds * 60); frames > 0 && !PlayerLoop.quitting; frames--)
                 PlayerLoop.Frame(null);
-        else if (PlayerLoop.scene == "Cargo_Truck" && Scenes.Play(words[0]) != null)
-            PlayerLoop.Frame(Scenes.Play(words[0]));
+        else if (play != null)
+            PlayerLoop.Frame(play);
         else
         {
             Console.WriteLine(usage);
