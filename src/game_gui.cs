@@ -55,7 +55,6 @@ public class game_gui : MonoBehaviour {
         sheep.SetActive(false);
         AdsManager.Instance.Nativealargedestroy();
         AdsManager.Instance.ShowBannerAtTop();
-        Level_No.text = levelname[PlayerPrefs.GetInt("level")-1];
         coinAchive = 0;
             // Every level root is switched off first, then only the selected one is enabled below.
             for (int i = 0; i < Levels.Length; i++)
@@ -67,6 +66,7 @@ public class game_gui : MonoBehaviour {
 			PlayerPrefs.SetInt ("level", 1);
 			PlayerPrefs.Save ();
 		}
+        Level_No.text = levelname[PlayerPrefs.GetInt("level")-1];
 		
             if (PlayerPrefs.GetInt("level") == 1)
             {
@@ -469,6 +469,7 @@ public class game_gui : MonoBehaviour {
         UnlockNextlevel();
         Application.LoadLevel(1);
         Time.timeScale = 1F;
+        AudioListener.pause = false;
 
     }
 	public void Restartbutton()
@@ -485,9 +486,9 @@ public class game_gui : MonoBehaviour {
 
     }
     /// <summary>
-    /// This sets "level" to the next level and raises UnlockLevel without ever lowering it. For
-    /// example, replaying level 3 with UnlockLevel at 7 sets level to 4 and leaves UnlockLevel at
-    /// 7.
+    /// This sets "level" to the next level, or back to 1 after level 10, and raises UnlockLevel
+    /// without ever lowering it. For example, replaying level 3 with UnlockLevel at 7 sets level
+    /// to 4 and leaves UnlockLevel at 7.
     /// </summary>
     public void UnlockNextlevel()
     {
@@ -593,7 +594,7 @@ public class game_gui : MonoBehaviour {
         else if (PlayerPrefs.GetInt("level") == 10)
             {
             AudioListener.pause = false;
-            PlayerPrefs.SetInt("level", 11);
+            PlayerPrefs.SetInt("level", 1);
             PlayerPrefs.Save();
             if (PlayerPrefs.GetInt("UnlockLevel") < 11)
             {

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
@@ -28,6 +29,12 @@ public class CargoTruckTests
         Assert.True(Active("Env") && Active("diffobj") && Active("D_light") && Active("cow"));
         Assert.False(Active("GreenEnv") || Active("DesertEnv") || Active("SnowEnv") || Active("goat") || Active("sheep"));
         Assert.False(Active("Rain") || Active("SnowFalling"));
+
+        // The scene run with no level saved sets up level 1.
+        Start();
+        SceneManager.LoadScene("Cargo_Truck");
+        Assert.Contains("Level_No \"Level 1\"", Run("wait 0.1"));
+        OnlyLevelRoot(1);
     }
 
     [Fact]
@@ -121,6 +128,11 @@ public class CargoTruckTests
         Assert.Contains("Level_No \"Level 2\"", next);
         Assert.Contains("timeScale 1, audio paused False", next);
         Assert.Equal(2, PlayerPrefs.GetInt("UnlockLevel"));
+
+        // After the last level, next starts over at level 1.
+        Level(10);
+        Assert.Contains("Level_No \"Level 1\"", Run("click nextbutton"));
+        OnlyLevelRoot(1);
     }
 
     [Fact]
