@@ -62,7 +62,7 @@ public class MainMenu : MonoBehaviour
             {
                 
                 QuitDb.SetActive(true);
-                AdsManager.Instance.ShowUnityHeyzappApplovzzzin();
+                AdsManager.Instance.ShowUnityHeyzappApplovin();
                 AdsManager.Instance.nativeaddLarge();
             }
             else

@@ -9,7 +9,7 @@ public class AdsManager
     public void Nativealargedestroy() { Say(nameof(Nativealargedestroy)); }
     public void ShowBannerAtTop() { Say(nameof(ShowBannerAtTop)); }
     public void ShowInterstitial() { Say(nameof(ShowInterstitial)); }
-    public void ShowUnityHeyzappApplovzzzin() { Say(nameof(ShowUnityHeyzappApplovzzzin)); }
+    public void ShowUnityHeyzappApplovin() { Say(nameof(ShowUnityHeyzappApplovin)); }
     public void nativeaddLarge() { Say(nameof(nativeaddLarge)); }
     public void ShowHeyzappadd() { Say(nameof(ShowHeyzappadd)); }
     public void ShowUnityAdd() { Say(nameof(ShowUnityAdd)); }
