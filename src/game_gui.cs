@@ -37,7 +37,7 @@ public class game_gui : MonoBehaviour {
     public Text TimeText;
     bool quit;
     public static int coinAchive;
-    public static bool levelcmoplete;
+    public static bool levelcomplete;
     public Text Message_box_text;
     public Text Level_No;
     public GameObject Message_box;
@@ -167,7 +167,7 @@ public class game_gui : MonoBehaviour {
 
             RenderSettings.skybox = SnowSky;
                 // Snow is turned on 0.5 s after start, in Snow().
-                Invoke("Snow", 00.5f);
+                Invoke("Snow", 0.5f);
 
                 goat.SetActive(true);
                 cow.SetActive(false);
@@ -267,7 +267,7 @@ public class game_gui : MonoBehaviour {
                 Snow_Particle.SetActive(false);
                 Particle = GameObject.FindGameObjectWithTag("Rain");
                 Particle.SetActive(false);
-                Invoke("P_delay", 00.5f);
+                Invoke("P_delay", 0.5f);
 
                 //Goat
                 goat.SetActive(true);
@@ -317,7 +317,7 @@ public class game_gui : MonoBehaviour {
                 Snow_Particle.SetActive(false);
                 Particle = GameObject.FindGameObjectWithTag("Rain");
                 Particle.SetActive(false);
-            Invoke("P_delay", 00.5f);
+            Invoke("P_delay", 0.5f);
             goat.SetActive(false);
                 cow.SetActive(false);
                 sheep.SetActive(true);
@@ -327,7 +327,7 @@ public class game_gui : MonoBehaviour {
     void Update () {
         // The HUD text is rebuilt every frame from the shared counters.
         WoodText.text = "Chances :" + coinAchive + "/" + targetcoin;
-        TimeText.text = string.Empty + displayMinutes.ToString() + ":" + displaySeconds.ToString("00") ;
+        TimeText.text = displayMinutes + ":" + displaySeconds.ToString("00") ;
 		// Only a win stops the countdown; while paused, the reduced timeScale keeps it close to
 		// still.
 		if (!gameWin) {
