@@ -14,7 +14,7 @@ public class truck_collision : MonoBehaviour {
 	void OnTriggerEnter(Collider col)
 	{
 		print (col.gameObject.name);
-		if ((col.gameObject.tag).Equals ("Player")) {
+		if (col.gameObject.tag.Equals ("Player")) {
 			// Invoke looks the method up by its name string, so renaming wait breaks this call
 			// without a compile error.
 			Invoke ("wait", 0.1f);
